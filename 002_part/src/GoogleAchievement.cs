@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class GoogleAchievement : BaseAchievementPlugin
+{
+    static System.Action<bool> na;
+    static System.Action<bool> nb;
+
+    /// <summary>
+    /// Progress of 100 marks the achievement complete. Nothing is sent while signed out, and the
+    /// result is ignored.
+    /// </summary>
+    public override void UnlockAchievement(AchievementData ad)
+    {
+        if (Social.localUser.authenticated)
+        {
+            Social.ReportProgress(ad.GplayID, 100, (bool success) =>
+            {
+            });
+        }
+    }
+
+    /// <summary>
+    /// A recheck sends the same full progress report.
+    /// </summary>
+    public override void OnAchievementRechecked(AchievementData ad)
+    {
+        if (Social.localUser.authenticated)
+        {
+            Social.ReportProgress(ad.GplayID, 100, (bool success) =>
+            {
+            });
+        }
+    }
+}
