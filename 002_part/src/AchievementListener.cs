@@ -10,6 +10,7 @@ public class AchievementListener{
 
     public AchievementListener() {
         unlocked = new List<string>();
+        LoadUnlockedList();
     }
 
     /// <summary>
@@ -41,6 +42,7 @@ public class AchievementListener{
         unlocked.Add(ad.id);
         // Duplicates are removed, so unlocking the same id again does not raise the count.
         unlocked = unlocked.Distinct().ToList();
+        SaveUnlockedList();
         int storedCount = AchievementManager.Instance.getAchievementValue("achievement_count");
         // The stored count is never lowered.
         storedCount = unlocked.Count >= storedCount ? unlocked.Count : storedCount;

@@ -29,12 +29,14 @@ public class AchievementManager {
         achievementPlugins.Add(new GoogleAchievement());
 
         // Subscription order is call order: on each unlock the plugins run first, then the
-        // listener, then the log.
+        // listener, the analytics, then the log.
         foreach (BaseAchievementPlugin plugin in achievementPlugins) {
             achDatabase.onAchievementUnlocked += plugin.UnlockAchievement;
             achDatabase.onAchievementRecheckUnlock += plugin.OnAchievementRechecked;
         }
         achDatabase.onAchievementUnlocked += achListener.OnAchievementUnlocked;
+        achDatabase.onAchievementUnlocked += AchievementAnalytics.Instance.OnAchievementUnlocked;
+        achDatabase.onAchievementClaimed += AchievementAnalytics.Instance.OnAchievementClaimed;
 
         achDatabase.onAchievementRecheckUnlock += AchievementUnlockRechecked;
         achDatabase.onAchievementUnlocked += AchievementUnlocked;

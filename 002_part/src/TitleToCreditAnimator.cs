@@ -24,6 +24,9 @@ public class TitleToCreditAnimator : MonoBehaviour {
 	/// at 1.0 + 0.3 = 1.3s.
 	/// </summary>
 	public void GoToCredit() {
+		int storedValue = AchievementManager.Instance.getAchievementValue("open_credit");
+		storedValue++;
+		AchievementManager.Instance.SetAchievementValue("open_credit", storedValue);
 
         var popScale = new Vector3(0.7f, 0.7f);
         // Signs are opposite to the intro, so the buttons spin back the way they came.

@@ -33,3 +33,11 @@ public enum Comparator
 	LESS_OR_EQUAL,	//kleiner oder gleich als
 	EQUAL			//gleich als
 }
+
+public enum BGMState{
+	PLAY,STOP
+}
+
+public enum BackResponses{
+	QUIT,GOTO_LEVEL
+}

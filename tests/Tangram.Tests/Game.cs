@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Tangram;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tangram.Tests
+{
+	/// <summary>The player started from clean saved data, driven by its own commands.</summary>
+	public class Game : IDisposable
+	{
+		public readonly string data = Path.Combine(Path.GetTempPath(), "tangram-test-" + Guid.NewGuid().ToString("N"));
+		readonly StringWriter output = new StringWriter();
+		public readonly Player player;
+		int read;
+
+		public Game(string versionUrl = null)
+		{
+			// Singletons and static events of the game and the stand-ins start again.
+			foreach (Type type in typeof(Player).Assembly.GetTypes())
+				foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly && !type.IsGenericTypeDefinition && (f.FieldType == type || typeof(Delegate).IsAssignableFrom(f.FieldType)))
+						f.SetValue(null, null);
+			player = new Player(data, versionUrl, output);
+		}
+
+		/// <summary>Runs the commands and returns what they printed.</summary>
+		public string Run(params string[] commands)
+		{
+			foreach (string c in commands) player.Run(c);
+			string all = output.ToString(), text = all.Substring(read);
+			read = all.Length;
+			Assert.False(text.Contains("EXCEPTION"), text);
+			return text;
+		}
+
+		public string Title() { return Run("wait 5"); }
+
+		/// <summary>From the start to a running single game.</summary>
+		public string StartGame() { Title(); return Run("tap PlayButton", "wait 5"); }
+
+		public static readonly string[] Pieces = { "big_triangle_a", "big_triangle_b", "medium_triangle", "small_triangle_a", "small_triangle_b", "square", "parallelogram" };
+
+		public string Solve()
+		{
+			string text = "";
+			foreach (string piece in Pieces) text += Run("tap " + piece + "(Clone)", "wait 0.4");
+			return text + Run("wait 2");
+		}
+
+		public T Find<T>(string name) where T : class { return GameObject.Find(name).GetComponent<T>(); }
+
+		public void Dispose()
+		{
+			if (Directory.Exists(data)) Directory.Delete(data, true);
+		}
+	}
+}
