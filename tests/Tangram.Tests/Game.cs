@@ -12,19 +12,21 @@ namespace Tangram.Tests
 	/// <summary>The player started from clean saved data, driven by its own commands.</summary>
 	public class Game : IDisposable
 	{
-		public readonly string data = Path.Combine(Path.GetTempPath(), "tangram-test-" + Guid.NewGuid().ToString("N"));
+		public readonly string data;
 		readonly StringWriter output = new StringWriter();
 		public readonly Player player;
 		int read;
 
-		public Game(string versionUrl = null)
+		/// <summary>data: an earlier run's folder, to start the app again on its saved data.</summary>
+		public Game(string versionUrl = null, string data = null)
 		{
+			this.data = data ?? Path.Combine(Path.GetTempPath(), "tangram-test-" + Guid.NewGuid().ToString("N"));
 			// Singletons and static events of the game and the stand-ins start again.
 			foreach (Type type in typeof(Player).Assembly.GetTypes())
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 					if (!f.IsLiteral && !f.IsInitOnly && !type.IsGenericTypeDefinition && (f.FieldType == type || typeof(Delegate).IsAssignableFrom(f.FieldType)))
 						f.SetValue(null, null);
-			player = new Player(data, versionUrl, output);
+			player = new Player(this.data, versionUrl, output);
 		}
 
 		/// <summary>Runs the commands and returns what they printed.</summary>
@@ -49,6 +51,16 @@ namespace Tangram.Tests
 			string text = "";
 			foreach (string piece in Pieces) text += Run("tap " + piece + "(Clone)", "wait 0.4");
 			return text + Run("wait 2");
+		}
+
+		public static T Field<T>(object target, string name)
+		{
+			return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+		}
+
+		public static void SetField(object target, string name, object value)
+		{
+			target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 		}
 
 		public T Find<T>(string name) where T : class { return GameObject.Find(name).GetComponent<T>(); }
