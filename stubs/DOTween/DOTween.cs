@@ -9,7 +9,7 @@ using UnityEngine.UI;
 namespace DG.Tweening
 {
 	public delegate void TweenCallback();
-	public enum Ease { Unset, Linear, InBack, InQuad, OutBack, OutBounce, OutQuad, OutQuint }
+	public enum Ease { Linear, InBack, InQuad, OutBack, OutBounce, OutQuad, OutQuint }
 	public enum RotateMode { Fast, WorldAxisAdd }
 	public enum LoopType { Restart, Yoyo }
 

@@ -10,7 +10,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
