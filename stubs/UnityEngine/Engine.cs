@@ -129,7 +129,7 @@ namespace UnityEngine
 		}
 
 		// ---- instantiate and destroy ----
-		internal static Object Instantiate(Object original, Transform parent)
+		internal static Object Instantiate(Object original)
 		{
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<object, object> map = new Dictionary<object, object>();

@@ -24,16 +24,16 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 
-		public static Object Instantiate(Object original) { return Engine.Instantiate(original, null); }
+		public static Object Instantiate(Object original) { return Engine.Instantiate(original); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object clone = Engine.Instantiate(original, null);
+			Object clone = Engine.Instantiate(original);
 			Transform t = clone is GameObject ? ((GameObject)clone).transform : ((Component)clone).transform;
 			t.position = position;
 			t.rotation = rotation;
 			return clone;
 		}
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original, null); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original); }
 		public static void Destroy(Object obj) { Engine.Destroy(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{

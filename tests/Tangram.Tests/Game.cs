@@ -46,11 +46,12 @@ namespace Tangram.Tests
 
 		public static readonly string[] Pieces = { "big_triangle_a", "big_triangle_b", "medium_triangle", "small_triangle_a", "small_triangle_b", "square", "parallelogram" };
 
+		/// <summary>Taps every piece, shows the screen, then waits for the next quiz.</summary>
 		public string Solve()
 		{
 			string text = "";
 			foreach (string piece in Pieces) text += Run("tap " + piece + "(Clone)", "wait 0.4");
-			return text + Run("wait 2");
+			return text + Run("show", "wait 2");
 		}
 
 		public static T Field<T>(object target, string name)

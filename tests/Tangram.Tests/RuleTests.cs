@@ -26,14 +26,6 @@ namespace Tangram.Tests
 		/// <summary>Lets the time run out, declines the extra time and waits for the result.</summary>
 		static string Finish(Game game) { return game.Run("wait 61", "click NoButton", "wait 4"); }
 
-		static string SolveAndShow(Game game)
-		{
-			foreach (string piece in Game.Pieces) game.Run("tap " + piece + "(Clone)", "wait 0.4");
-			string shown = game.Run("show");
-			game.Run("wait 2");
-			return shown;
-		}
-
 		[Fact]
 		public void Score_alternates_between_its_two_parts()
 		{
@@ -52,22 +44,22 @@ namespace Tangram.Tests
 			using (Game game = new Game())
 			{
 				TangramManager tm = Loaded(game, 1, 2);
-				SolveAndShow(game);
+				game.Solve();
 				Assert.Equal(2, tm.currentQuiz.difficulty);
 				string stars = game.Run("show");
 				Assert.Contains("  Star2\n", stars);
 				Assert.DoesNotContain("  Star3\n", stars);
-				SolveAndShow(game);
+				game.Solve();
 				Assert.Equal(1, tm.currentQuiz.difficulty);
 				Assert.Equal(1 + 2, tm.Score);
-				Assert.Contains("BonusText \"+5\"", SolveAndShow(game));
+				Assert.Contains("BonusText \"+5\"", game.Solve());
 				Assert.Equal(1 + 2 + (1 + 1), tm.Score);
 
 				Game.SetField(tm, "cycleCount", 3);
-				Assert.Contains("BonusText \"+4\"", SolveAndShow(game));
+				Assert.Contains("BonusText \"+4\"", game.Solve());
 				Assert.Equal(5 + (2 + 3), tm.Score);
 				Game.SetField(tm, "cycleCount", 12);
-				Assert.Contains("BonusText \"+1\"", SolveAndShow(game));
+				Assert.Contains("BonusText \"+1\"", game.Solve());
 				Assert.Contains("StarCount \"x" + (tm.currentQuiz.reward + 12) + "\"", game.Run("show"));
 			}
 		}
