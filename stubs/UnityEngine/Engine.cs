@@ -57,13 +57,6 @@ namespace UnityEngine
 			if (((Behaviour)c).enabled && c.gameObject.activeInHierarchy) Send(c, "OnEnable");
 		}
 
-		static void WakeTree(GameObject go)
-		{
-			if (!go.activeInHierarchy || go.isPrefab) return;
-			foreach (Component c in go.components.ToArray()) Wake(c);
-			foreach (Transform child in go.transform) WakeTree(child.gameObject);
-		}
-
 		internal static void ActivationChanged(GameObject go, bool nowActive)
 		{
 			if (building || go.isPrefab) return;
@@ -71,6 +64,7 @@ namespace UnityEngine
 			else Disable(go);
 		}
 
+		/// <summary>Wakes the components not yet awake; enables the others again.</summary>
 		static void WakeEnable(GameObject go)
 		{
 			if (!go.activeInHierarchy) return;
@@ -140,7 +134,7 @@ namespace UnityEngine
 			building = wasBuilding;
 			clone.name = source.name + "(Clone)";
 			clone.transform.localPosition = source.transform.position;
-			if (!building) WakeTree(clone);
+			if (!building) WakeEnable(clone);
 			return original is GameObject ? (Object)clone : (Object)map[original];
 		}
 
@@ -282,7 +276,7 @@ namespace UnityEngine
 			try { scenes[name](); }
 			finally { building = false; }
 			foreach (GameObject go in objects.GetRange(first, objects.Count - first))
-				if (go.transform.parent == null) WakeTree(go);
+				if (go.transform.parent == null) WakeEnable(go);
 		}
 
 		public static void Frame()
