@@ -83,7 +83,7 @@ namespace Tangram
 			Obj("PlayGameServiceHelper").AddComponent<PlayGameServiceHelper>().leaderboardID = "leaderboard_best_score";
 			Obj("VersionChecker").AddComponent<VersionChecker>().xmlDestinationFolder = versionUrl;
 			NotifManager notif = Obj("NotifManager").AddComponent<NotifManager>();
-			notif.title = "Shape It Up!";
+			notif.title = "Tangram";
 			notif.messageList = new[] { "New puzzles are waiting for you!", "Can you beat your best score?", "Your daily puzzle break is here!" };
 			notif.notifData = new[] { new NotificationData { day = 1 }, new NotificationData { day = 3 }, new NotificationData { week = 1 }, new NotificationData { week = 2 } };
 			Obj("TotalTimeCounter").AddComponent<TotalTimeCounter>();
@@ -353,7 +353,7 @@ namespace Tangram
 
 			GameObject moreFree = Obj("MoreFreeGames", null, 0, 0);
 			GameDatabase database = moreFree.AddComponent<GameDatabase>();
-			database.gameName = "Shape It Up";
+			database.gameName = "Tangram";
 			database.games.Add(new GameDatabase.GameData { title = "Space Run", packageName = "com.example.spacerun" });
 			database.games.Add(new GameDatabase.GameData { title = "Color Match", packageName = "com.example.colormatch" });
 			for (int i = 0; i < database.games.Count; i++)

@@ -11,12 +11,9 @@ public class AndroidPopUp
 	/// <summary>Open dialogs, the newest last.</summary>
 	public static readonly List<AndroidPopUp> open = new List<AndroidPopUp>();
 	public event Action<AndroidDialogResult> OnComplete;
-	public string title, message;
 
 	protected AndroidPopUp(string kind, string title, string message, params string[] buttons)
 	{
-		this.title = title;
-		this.message = message;
 		open.Add(this);
 		Engine.Out.WriteLine(kind + ": " + title + " | " + message + " [" + string.Join("/", buttons) + "]");
 	}

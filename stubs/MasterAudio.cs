@@ -6,9 +6,8 @@ namespace DarkTonic.MasterAudio
 {
 	public static class MasterAudio
 	{
-		public static bool musicPlaying;
 		public static void PlaySoundAndForget(string sound, float volume) { Debug.Log("sound: " + sound + " " + volume); }
-		public static void StartPlaylist() { musicPlaying = true; Debug.Log("music: play"); }
-		public static void StopPlaylist() { musicPlaying = false; Debug.Log("music: stop"); }
+		public static void StartPlaylist() { Debug.Log("music: play"); }
+		public static void StopPlaylist() { Debug.Log("music: stop"); }
 	}
 }

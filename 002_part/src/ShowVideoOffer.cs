@@ -10,10 +10,7 @@ public class ShowVideoOffer : MonoBehaviour {
 	public ExitResultAnimator exitResultAnimator;
 
 	public void Show () {
-		showVideoAnimator.StartAnimation(OnShown);
-	}
-
-	private void OnShown () {
+		showVideoAnimator.StartAnimation(null);
 	}
 
 	public void Watch () {

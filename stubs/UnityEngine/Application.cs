@@ -88,8 +88,6 @@ namespace UnityEngine
 
 		public static int GetInt(string key, int defaultValue = 0) { int v; return int.TryParse(Get(key), out v) ? v : defaultValue; }
 		public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
-		public static float GetFloat(string key, float defaultValue = 0) { float v; return float.TryParse(Get(key), NumberStyles.Float, CultureInfo.InvariantCulture, out v) ? v : defaultValue; }
-		public static void SetFloat(string key, float value) { Set(key, value.ToString("R", CultureInfo.InvariantCulture)); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key) ?? defaultValue; }
 		public static void SetString(string key, string value) { Set(key, value); }
 	}

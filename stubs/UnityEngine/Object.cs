@@ -22,9 +22,7 @@ namespace UnityEngine
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return !IsNull(o); }
 
-		public static Object Instantiate(Object original) { return Engine.Instantiate(original); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			Object clone = Engine.Instantiate(original);
@@ -50,8 +48,6 @@ namespace UnityEngine
 		internal bool isPrefab, kept;
 		bool active = true;
 		public Transform transform { get; private set; }
-
-		public GameObject(string name) : this(name, false) { }
 
 		internal GameObject(string name, bool rect)
 		{
@@ -126,7 +122,6 @@ namespace UnityEngine
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() where T : class { return gameObject.GetComponentsInChildren<T>(); }
 	}
 
 	public class Behaviour : Component

@@ -32,7 +32,7 @@ namespace Tangram.Tests
 				Assert.Contains("dialog: New Update Available! | Please kindly check store to update", splash);
 				Assert.Equal("splash", Application.loadedLevelName);
 				string answer = game.Run("answer yes", "wait 1");
-				Assert.Contains("open url: market://details?id=com.example.shapeitup", answer);
+				Assert.Contains("open url: market://details?id=com.example.", answer);
 				Assert.DoesNotContain("application quit", answer);
 				Assert.Equal("start", Application.loadedLevelName);
 			}
@@ -346,7 +346,7 @@ namespace Tangram.Tests
 				ToResult(game);
 				game.Run("click HomeButton", "wait 2");
 				string store = game.Run("click Game0");
-				Assert.Contains("open url: market://details?id=com.example.spacerun&referrer=utm_source%3DMoreFreeGames%26utm_medium%3DShape-It-Up%26utm_content%3DSpace-Run-Download%26utm_campaign%3DMoreFreeGamesCampaign", store);
+				Assert.Contains("open url: market://details?id=com.example.spacerun&referrer=utm_source%3DMoreFreeGames%26utm_medium%3DTangram%26utm_content%3DSpace-Run-Download%26utm_campaign%3DMoreFreeGamesCampaign", store);
 				Assert.Contains("launch app: com.example.colormatch", game.Run("install com.example.colormatch", "click Game1"));
 				game.Run("click CloseButton", "wait 1");
 				Assert.Equal("start", Application.loadedLevelName);

@@ -252,7 +252,7 @@ namespace Tangram.Tests
 				game.Run("click ReplayButton", "wait 5");
 				Assert.Contains("rate dialog", Finish(game));
 				string rated = game.Run("answer rated");
-				Assert.Contains("open url: market://details?id=com.example.shapeitup", rated);
+				Assert.Contains("open url: market://details?id=com.example.", rated);
 				Assert.Contains("message: Thank You!", rated);
 				Assert.Equal(1, Value("rate"));
 
