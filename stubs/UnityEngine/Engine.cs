@@ -191,8 +191,7 @@ namespace UnityEngine
 			if (go == null)
 			{
 				Component c = (Component)obj;
-				if (c.awoken && c.gameObject.activeInHierarchy && ((c as Behaviour)?.enabled ?? false)) Send(c, "OnDisable");
-				if (c.awoken) Send(c, "OnDestroy");
+				SendDestroy(c, c.gameObject.activeInHierarchy);
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
 				return;
@@ -205,13 +204,15 @@ namespace UnityEngine
 		static void CallDestroy(GameObject go, bool active)
 		{
 			active = active && go.activeSelf;
-			foreach (Component c in go.components.ToArray())
-			{
-				if (!c.awoken) continue;
-				if (active && ((c as Behaviour)?.enabled ?? false)) Send(c, "OnDisable");
-				Send(c, "OnDestroy");
-			}
+			foreach (Component c in go.components.ToArray()) SendDestroy(c, active);
 			foreach (Transform child in go.transform) CallDestroy(child.gameObject, active);
+		}
+
+		static void SendDestroy(Component c, bool active)
+		{
+			if (!c.awoken) return;
+			if (active && ((c as Behaviour)?.enabled ?? false)) Send(c, "OnDisable");
+			Send(c, "OnDestroy");
 		}
 
 		static void MarkDestroyed(GameObject go)
