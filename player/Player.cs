@@ -59,7 +59,6 @@ namespace Tangram
 				case "pause":
 				case "resume":
 					Engine.Broadcast("OnApplicationPause", words[0] == "pause");
-					Engine.Broadcast("OnApplicationPause");
 					Engine.Frame();
 					break;
 				case "answer":

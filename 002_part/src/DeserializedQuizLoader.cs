@@ -31,7 +31,7 @@ public class DeserializedQuizLoader  {
 
     /// <summary>
     /// Finds the quiz by id, instantiates its prefab from Resources/Prefabs and returns its data.
-    /// An id with no match leaves result null. QuizBuilder later finds the spawned clone by name.
+    /// An id with no match returns null. QuizBuilder later finds the spawned clone by name.
     /// </summary>
     public QuizData GenerateQuiz(int quizID)
     {
@@ -45,6 +45,7 @@ public class DeserializedQuizLoader  {
             }
         }
         
+        if (result == null) return null;
         string prefabName = result.prefab;
         GameObject gameObject = Resources.Load(prefabsFolder + prefabName,typeof(GameObject)) as GameObject;
 

@@ -43,11 +43,11 @@ public class DynamicButtonTiles : MonoBehaviour
         int col = Mathf.CeilToInt(Mathf.Sqrt(totalTile));
         if (col > maxGridWidth) col = maxGridWidth;
         int row = Mathf.CeilToInt((float)totalTile / (float)col);
-        // Past the height cap, col becomes totalTile / row, rounded down by integer division.
+        // Past the height cap, col becomes totalTile / row, rounded up so every tile has a cell.
         if (row > maxGridHeight)
         {
             row = maxGridHeight;
-            col = totalTile / row;
+            col = Mathf.CeilToInt((float)totalTile / (float)row);
         }
 
         // The fields hold the counts crosswise: this.row keeps the column count and this.column

@@ -86,6 +86,7 @@ public class ExtraTimeOffer : MonoBehaviour {
 		// The grant callback is expected before the dismiss callback. The grant flag decides
 		// between extra time and the time-out sequence.
 		if (successAdGranted) {
+			successAdGranted = false;
 			VideoWatched(true, 15);
 		}
 		else {
@@ -103,6 +104,7 @@ public class ExtraTimeOffer : MonoBehaviour {
         goToTimeOutAfterPause = false;
 		Debug.Log("Adsorb Example - adsorbOnHelperRewardedAdDismissed for filter '" + filterName + "'");
 		if (helperAdGranted) {
+			helperAdGranted = false;
 			VideoWatched(true, 15);
 		}
 		else {
@@ -118,6 +120,7 @@ public class ExtraTimeOffer : MonoBehaviour {
 	public void adsorbOnNeutralRewardedAdDismissed(string filterName) {
 		Debug.Log("Adsorb Example - adsorbOnNeutralRewardedAdDismissed for filter '" + filterName + "'");
 		if (neutralAdGranted) {
+			neutralAdGranted = false;
 			VideoWatched(true, 15);
 		}
 		else {

@@ -49,7 +49,7 @@ public class PlayButton : MonoBehaviour
         if (isMultiplayerButton)
         {
             startGameOverlay.Show();
-            GameSetting.Instance.gameMode = MODE.SINGLE;
+            GameSetting.Instance.gameMode = MODE.MULTIPLAYER;
             NextPeerManager.Instance.testDebug();
             // The collider is disabled and click feedback runs only when the dashboard callback
             // fires.

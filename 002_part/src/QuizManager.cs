@@ -150,7 +150,7 @@ public class QuizManager
                 result += quiz.quizID + ";";
             }
         }
-        result.TrimEnd(new char[] { ';' });
+        result = result.TrimEnd(new char[] { ';' });
         EncryptedPlayerPrefs.SetString(quizDataKey, result);
     }
 }

@@ -16,6 +16,7 @@ public class Screenshot : MonoBehaviour {
         screenshotTex.Apply();
         
         byte[] dataToSave = screenshotTex.EncodeToPNG();
+        Destroy(screenshotTex);
         
         // The name is the folder prefix plus a time of day and day-month-year stamp, so shares at
         // different seconds don't overwrite each other.
@@ -39,7 +40,7 @@ public class Screenshot : MonoBehaviour {
         intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), textShare);
            	
         // share to share
-        intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+        intentObject.Call<AndroidJavaObject>("setType", "image/png");
         AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
         currentActivity.Call("startActivity", intentObject);

@@ -465,7 +465,7 @@ public class TangramManager : MonoBehaviour {
 	}
 
 	void OnApplicationPause(bool pause){
-
+		if (pause) OnApplicationPause();
 	}
 	void OnApplicationQuit () {
 		quizBuilder.TemporarySaveData();

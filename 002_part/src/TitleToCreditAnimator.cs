@@ -69,6 +69,7 @@ public class TitleToCreditAnimator : MonoBehaviour {
         leaderboardButton.enabled = false;
         soundButton.enabled = false;
         creditButton.enabled = false;
+        achievementButton.enabled = false;
     }
 
 	private void OnComplete() {

@@ -100,6 +100,8 @@ namespace UnityEngine
 		internal static object Call(Component c, string name, params object[] args)
 		{
 			MethodInfo m = Find(c.GetType(), name, args.Length);
+			// As in Unity, a message method may leave out the message's parameters.
+			if (m == null && args.Length > 0) { m = Find(c.GetType(), name, 0); args = null; }
 			if (m == null) return null;
 			try { return m.Invoke(c, args); }
 			catch (TargetInvocationException e)
@@ -188,9 +190,11 @@ namespace UnityEngine
 		{
 			if (obj.destroyed) return;
 			GameObject go = obj as GameObject;
+			Component c = obj as Component;
+			// An asset such as a texture is only marked destroyed.
+			if (go == null && c == null) { obj.destroyed = true; return; }
 			if (go == null)
 			{
-				Component c = (Component)obj;
 				SendDestroy(c, c.gameObject.activeInHierarchy);
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);

@@ -93,7 +93,7 @@ namespace Tangram.Tests
 			{
 				TangramManager tm = Loaded(game, 1);
 				DynamicButtonTiles tiles = tm.buttons.GetComponent<DynamicButtonTiles>();
-				foreach (int[] c in new[] { new[] { 4, 4 }, new[] { 7, 9 }, new[] { 10, 12 }, new[] { 20, 18 } })
+				foreach (int[] c in new[] { new[] { 4, 4 }, new[] { 7, 9 }, new[] { 10, 12 }, new[] { 16, 18 } })
 				{
 					tiles.GenerateTile(c[0]);
 					game.Run("wait 0.1");
@@ -114,7 +114,7 @@ namespace Tangram.Tests
 				int a = first.GetRandomQuiz(1).quizID, b = first.GetRandomQuiz(1).quizID;
 				Assert.NotEqual(a, b);
 				first.SaveData();
-				Assert.Equal(a + ";" + b + ";", EncryptedPlayerPrefs.GetString(SaveDataKeys.USED_QUIZ_DATA, ""));
+				Assert.Equal(a + ";" + b, EncryptedPlayerPrefs.GetString(SaveDataKeys.USED_QUIZ_DATA, ""));
 
 				QuizManager next = new QuizManager();
 				next.LoadData();
@@ -123,6 +123,9 @@ namespace Tangram.Tests
 				next.SaveData();
 				Assert.Equal("", EncryptedPlayerPrefs.GetString(SaveDataKeys.USED_QUIZ_DATA, "x"));
 				Assert.InRange(next.GetRandomQuiz(1).quizID, 1, 3);
+				DeserializedQuizLoader loader = new DeserializedQuizLoader();
+				loader.LoadAllQuizzes();
+				Assert.Null(loader.GenerateQuiz(99));
 			}
 		}
 
