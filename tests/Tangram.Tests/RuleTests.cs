@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tangram.Tests
 {
-	/// <summary>The rules the jobs rest on.</summary>
+	/// <summary>The rules that play rests on.</summary>
 	public class RuleTests
 	{
 		static int Value(string key) { return AchievementManager.Instance.getAchievementValue(key); }

@@ -7,8 +7,8 @@ using Xunit;
 
 namespace Tangram.Tests
 {
-	/// <summary>One test for each job, from the player's start.</summary>
-	public class JobTests
+	/// <summary>One test for each thing the game does, played from the player's start.</summary>
+	public class PlayTests
 	{
 		static int Value(string key) { return AchievementManager.Instance.getAchievementValue(key); }
 
