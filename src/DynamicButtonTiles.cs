@@ -17,7 +17,7 @@ public class DynamicButtonTiles : MonoBehaviour
     float maxWidth, maxHeight;
 
     float tileWidth,tileHeight;
-    int row, column;
+    int columnCount, rowCount;
 
     public GameObject referenceTile;
     DynamicTile biggestObjectTile;
@@ -50,10 +50,8 @@ public class DynamicButtonTiles : MonoBehaviour
             col = Mathf.CeilToInt((float)totalTile / (float)row);
         }
 
-        // The fields hold the counts crosswise: this.row keeps the column count and this.column
-        // the row count. RepositionButtons and GetRandomEmptyTile read them that way.
-        this.row = col;
-        this.column = row;
+        columnCount = col;
+        rowCount = row;
 
         // Tile size in world units, multiplied by this transform's scale.
         tileWidth = maxWidth / col * transform.localScale.x;
@@ -135,19 +133,19 @@ public class DynamicButtonTiles : MonoBehaviour
     }
 
     /// <summary>
-    /// Shifts the container left by half the grid width, using this.row (the column count). With
-    /// tile width 2, 4 columns give x = -4 and 3 columns give -2 - 1 = -3.
+    /// Shifts the container left by half the grid width. With tile width 2, 4 columns give x = -4
+    /// and 3 columns give -2 - 1 = -3.
     /// </summary>
     public void RepositionButtons()
     {
         Vector3 newPos = transform.position;
-        if (row % 2 == 0)
+        if (columnCount % 2 == 0)
         {
-            newPos.x = -(tileWidth) * (row / 2);
+            newPos.x = -(tileWidth) * (columnCount / 2);
         }
         else
         {
-            newPos.x = -(tileWidth) * (row / 2) - tileWidth / 2;
+            newPos.x = -(tileWidth) * (columnCount / 2) - tileWidth / 2;
         }
         transform.position = newPos;
     }
@@ -215,8 +213,8 @@ public class DynamicButtonTiles : MonoBehaviour
         DynamicTile result;
         do
         {
-            int i = Random.Range(0, column);
-            int j = Random.Range(0, row);
+            int i = Random.Range(0, rowCount);
+            int j = Random.Range(0, columnCount);
             result = tileGrid[i][j];
         } while (result.tileStatus == 1);
         return result;

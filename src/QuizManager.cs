@@ -25,18 +25,17 @@ public class QuizManager
         // Reads levels from 1 upward and stops at the first empty one, so any level past a gap is
         // never loaded.
         int level = 1;
-        bool getQuizListNull = false;
+        bool hasQuizzes = false;
         do
         {
             List<QuizData> list = quizLoader.GetQuizzesByDifficult(level);
-            // The flag is true when the level has quizzes.
-            getQuizListNull = list.Count > 0;
-            if (getQuizListNull)
+            hasQuizzes = list.Count > 0;
+            if (hasQuizzes)
             {
                 quizListByDifficult.Add(list);
             }
             level++;
-        } while (getQuizListNull);
+        } while (hasQuizzes);
 
         foreach (List<QuizData> item in quizListByDifficult)
         {

@@ -27,11 +27,10 @@ public class TileAnimator : MonoBehaviour
 		{
 			if (t.GetComponent<TileButton>() != null) {
 			
-				// Holds the tile's authored position, the tween's destination.
-				Vector3 tScale = t.position;
+				Vector3 targetPos = t.position;
 				t.position = tweenPos.position;
 				
-				lastTW = t.DOMove(tScale, 0.5f).SetEase(Ease.OutBack).SetDelay(delay).OnStart(() => {Invoke("PlayPopSound", 0.2f);});
+				lastTW = t.DOMove(targetPos, 0.5f).SetEase(Ease.OutBack).SetDelay(delay).OnStart(() => {Invoke("PlayPopSound", 0.2f);});
 				
 				delay += 0.05f;
 			}

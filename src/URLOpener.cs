@@ -67,9 +67,9 @@ public class URLOpener
             string content =
                 "%26utm_content%3D" + gameData.title.Replace(" ", "-") + "-Download";
 
-            string campgaignBaseID = "%26utm_campaign%3DMoreFreeGamesCampaign";
+            string campaignBaseID = "%26utm_campaign%3DMoreFreeGamesCampaign";
 
-            string url = "market://details?id=" + gameData.packageName + referrer + campaign + content + campgaignBaseID;
+            string url = "market://details?id=" + gameData.packageName + referrer + campaign + content + campaignBaseID;
 
             OpenUrl(url);
         }
