@@ -605,8 +605,7 @@ public class AchievementDatabase
 		{
 			// Pref name is "achievable" followed by the key, e.g. "achievableplay_time"; a missing
 			// pref reads as 0.
-			int probe_value = EncryptedPlayerPrefs.GetInt("achievable"+a.key,0);
-			a.value = probe_value;
+			a.value = EncryptedPlayerPrefs.GetInt("achievable"+a.key,0);
 		}
 	}
 
@@ -634,8 +633,7 @@ public class AchievementDatabase
 			{
 				// currValue is refreshed only while locked; once unlocked, it keeps the value that
 				// unlocked it.
-				int probe_value = EncryptedPlayerPrefs.GetInt("achievable"+ad.requirement,0);
-				ad.currValue = probe_value;
+				ad.currValue = EncryptedPlayerPrefs.GetInt("achievable"+ad.requirement,0);
 				CompareAndSetUnlocked(ad);
 				// Fires only on the transition from locked to unlocked within this pass.
 				if(ad.unlocked && onAchievementUnlocked != null)

@@ -42,12 +42,12 @@ public class DynamicButtonTiles : MonoBehaviour
         // 3. The width is capped at maxGridWidth.
         int col = Mathf.CeilToInt(Mathf.Sqrt(totalTile));
         if (col > maxGridWidth) col = maxGridWidth;
-        int row = Mathf.CeilToInt((float)totalTile / (float)col);
+        int row = Mathf.CeilToInt((float)totalTile / col);
         // Past the height cap, col becomes totalTile / row, rounded up so every tile has a cell.
         if (row > maxGridHeight)
         {
             row = maxGridHeight;
-            col = Mathf.CeilToInt((float)totalTile / (float)row);
+            col = Mathf.CeilToInt((float)totalTile / row);
         }
 
         columnCount = col;

@@ -44,7 +44,7 @@ public class ExitResultAnimator : MonoBehaviour
 		for (int i = 0; i < buttonList.Length; i++) {
 			// Captured per iteration so each delayed call disables its own button; buttons go
 			// inactive 0.1s apart.
-			var button = buttonList.GetValue(i) as Button;
+			var button = buttonList[i];
 			DOVirtual.DelayedCall((i * DELAY_INTERVAL), () => button.interactable = false);
 		}
 		result.transform.DOMove(target.transform.position, 0.5f).SetDelay(0.2f).SetEase(Ease.InBack).OnComplete(()=> {

@@ -5,23 +5,23 @@ using System.Xml.Serialization;
 /// Root GameVersion holds repeated Version elements; every field is an attribute of its Version
 /// element.
 /// </summary>
-[XmlRootAttribute("GameVersion")]
+[XmlRoot("GameVersion")]
 public class GameVersion
 {
-	[XmlElementAttribute("Version")]
-	public GameVersion.Version[] versions;
+	[XmlElement("Version")]
+	public Version[] versions;
 	public class Version {
-		[XmlAttributeAttribute("number")]
+		[XmlAttribute("number")]
 		public int number;
-		[XmlAttributeAttribute("platform")]
+		[XmlAttribute("platform")]
 		public string platform;
-		[XmlAttributeAttribute("important")]
+		[XmlAttribute("important")]
 		public bool important;
-		[XmlAttributeAttribute("popuptitle")]
+		[XmlAttribute("popuptitle")]
 		public string popuptitle;
-		[XmlAttributeAttribute("notimportantdesc")]
+		[XmlAttribute("notimportantdesc")]
 		public string notimportantdesc;
-		[XmlAttributeAttribute("importantdesc")]
+		[XmlAttribute("importantdesc")]
 		public string importantdesc;
 	}
 }

@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class GoogleAchievement : BaseAchievementPlugin
 {
-    static System.Action<bool> na;
-    static System.Action<bool> nb;
-
     /// <summary>
     /// Progress of 100 marks the achievement complete. Nothing is sent while signed out, and the
     /// result is ignored.

@@ -86,9 +86,8 @@ public class QuizManager
             List<QuizData> trash = (List<QuizData>)(quizTrash[i]);
             if (quizList.Count == 0)
             {
-                List<QuizData> tampung = (List<QuizData>)(quizTrash[i]);
                 quizTrash[i] = quizList;
-                quizListByDifficult[i] = tampung;
+                quizListByDifficult[i] = trash;
             }
             Debug.Log("quiz list[" + i + "] length:" + quizList.Count + " , trash length:" + trash.Count);
         }

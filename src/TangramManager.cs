@@ -315,8 +315,7 @@ public class TangramManager : MonoBehaviour {
 
 	void Win () {
 		// The score is added even if time has already run out; only the follow-up differs.
-		int score1 = currentQuiz.reward + cycleCount;
-		score.AddValue(score1);
+		score.AddValue(currentQuiz.reward + cycleCount);
 
         if (GameSetting.Instance.gameMode == MODE.MULTIPLAYER)
         {
@@ -460,8 +459,7 @@ public class TangramManager : MonoBehaviour {
     }
 
 	public Transform SelectTile (TileButton tileButton) {
-		Transform tile = baseTangram.FindChild(tileButton.tileName);
-		return tile;
+		return baseTangram.FindChild(tileButton.tileName);
 	}
 
 	void OnApplicationPause(bool pause){
