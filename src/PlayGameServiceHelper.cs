@@ -38,7 +38,7 @@ public class PlayGameServiceHelper : MonoBehaviour {
 				AchievementManager.Instance.RecheckAchievements();
 				// After sign-in the stored high score is sent again, so scores earned while signed
 				// out reach the leaderboard.
-				int score = EncryptedPlayerPrefs.GetInt("BeliPembalutDiPasar", 0);
+				int score = EncryptedPlayerPrefs.GetInt(SaveDataKeys.HIGHSCORE, 0);
 				AddToLeaderboard(score);
 			}
 		});

@@ -12,7 +12,6 @@ public class QuizManager
 
     DeserializedQuizLoader quizLoader;
     ArrayList quizListByDifficult;
-    const string quizDataKey = "kamuKoqNakalSiniPapaTabok";
     ArrayList quizTrash;
     int prevId = -1;
     public QuizManager()
@@ -97,7 +96,7 @@ public class QuizManager
     {
         ArrayList ids = new ArrayList();
         // The save holds quiz ids separated by ';'.
-        string savedData = EncryptedPlayerPrefs.GetString(quizDataKey, string.Empty);
+        string savedData = EncryptedPlayerPrefs.GetString(SaveDataKeys.USED_QUIZ_DATA, string.Empty);
         string[] idsString = savedData.Split(new char[] { ';' });
         foreach (string item in idsString)
         {
@@ -149,6 +148,6 @@ public class QuizManager
             }
         }
         result = result.TrimEnd(new char[] { ';' });
-        EncryptedPlayerPrefs.SetString(quizDataKey, result);
+        EncryptedPlayerPrefs.SetString(SaveDataKeys.USED_QUIZ_DATA, result);
     }
 }

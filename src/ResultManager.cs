@@ -33,11 +33,11 @@ public class ResultManager : MonoBehaviour
     void Start()
     {
 
-        int score = EncryptedPlayerPrefs.GetInt("masalahBuatLoe", 0);
+        int score = EncryptedPlayerPrefs.GetInt(SaveDataKeys.SCORE, 0);
         // The best score key must match the one read by TitleScreenScript.
-        int best = EncryptedPlayerPrefs.GetInt("BeliPembalutDiPasar", 0);
+        int best = EncryptedPlayerPrefs.GetInt(SaveDataKeys.HIGHSCORE, 0);
         // Any nonzero stored value counts as a new high score.
-        isHighScore = EncryptedPlayerPrefs.GetInt("AnakAyamPergiKePasar", 0) == 0 ? false : true;
+        isHighScore = EncryptedPlayerPrefs.GetInt(SaveDataKeys.IS_HIGHSCORE, 0) == 0 ? false : true;
 
 
         scoreText.text = score.ToString();

@@ -136,7 +136,7 @@ public class TangramManager : MonoBehaviour {
 	void CheckUseExtraTime () {
 		// One-shot flag: it is read, then reset to 0, so the bonus applies to this game only. With
 		// defaults that is 60 + 15 = 75.
-		playWithExtraTime = EncryptedPlayerPrefs.GetInt ("berapaSatuDitambahSatu", 0) == 1;
+		playWithExtraTime = EncryptedPlayerPrefs.GetInt (SaveDataKeys.PLAY_WITH_EXTRA, 0) == 1;
 		
 		if (playWithExtraTime) {
 			gameTimeUsed = totalGameTime + extraGameTime;
@@ -145,7 +145,7 @@ public class TangramManager : MonoBehaviour {
 			gameTimeUsed = totalGameTime;
 		}
 		
-		EncryptedPlayerPrefs.SetInt ("berapaSatuDitambahSatu", 0);
+		EncryptedPlayerPrefs.SetInt (SaveDataKeys.PLAY_WITH_EXTRA, 0);
 	}
 
 	public void StartQuiz () {
@@ -383,12 +383,12 @@ public class TangramManager : MonoBehaviour {
 	void GameOver () {
 		// Reads the stored high score, stores this game's score and the new best, and sets a 1/0
 		// flag for whether the best was beaten.
-		int highScore = EncryptedPlayerPrefs.GetInt ("BeliPembalutDiPasar", 0);
+		int highScore = EncryptedPlayerPrefs.GetInt (SaveDataKeys.HIGHSCORE, 0);
 		int isNew = score.Score > highScore ? 1 : 0;
 		highScore = score.Score > highScore ? score.Score : highScore;
-		EncryptedPlayerPrefs.SetInt ("masalahBuatLoe", score.Score);
-		EncryptedPlayerPrefs.SetInt ("BeliPembalutDiPasar", highScore);
-		EncryptedPlayerPrefs.SetInt ("AnakAyamPergiKePasar", isNew);
+		EncryptedPlayerPrefs.SetInt (SaveDataKeys.SCORE, score.Score);
+		EncryptedPlayerPrefs.SetInt (SaveDataKeys.HIGHSCORE, highScore);
+		EncryptedPlayerPrefs.SetInt (SaveDataKeys.IS_HIGHSCORE, isNew);
 		achManager.SetAchievementValue("score", highScore);
 
 		CheckPuzzleCompleted();

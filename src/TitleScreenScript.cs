@@ -18,7 +18,7 @@ public class TitleScreenScript : MonoBehaviour {
 
         Debug.Log("enter title");
         // Reads the same best score key that ResultManager shows.
-        highScoreText.text = EncryptedPlayerPrefs.GetInt("BeliPembalutDiPasar", 0).ToString();
+        highScoreText.text = EncryptedPlayerPrefs.GetInt(SaveDataKeys.HIGHSCORE, 0).ToString();
         achManager = AchievementManager.Instance;
 
         // play time
